@@ -199,10 +199,14 @@ public class MoodyControlsTPS : MonoBehaviour
     }
     public void HomePressed()
     {
+        Time.timeScale = 1;
+        ispaused = false;
         Application.LoadLevel(0);
     }
     public void RestartPressed()
     {
+        Time.timeScale = 1;
+        ispaused = false;
         Application.LoadLevel(Application.loadedLevel);
     }
     /// <summary>

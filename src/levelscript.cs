@@ -61,8 +61,8 @@ public class levelscript : MonoBehaviour {
 	}
 	 public void loadlevel(int i)
 	 {
-	 	// GetInt returns 0 for a missing key, so ads show until "removerAds" is set nonzero.
-	 	if (PlayerPrefs.GetInt ("removerAds") == 0) {
+	 	// GetInt returns 0 for a missing key, so ads show until "removeAds" is set nonzero.
+	 	if (PlayerPrefs.GetInt ("removeAds") == 0) {
 			AdsManager.Instance.ShowInterstitial();	
 		}
 
@@ -75,7 +75,7 @@ public class levelscript : MonoBehaviour {
 	 }
 	 public void back()
 	 {
-		if (PlayerPrefs.GetInt ("removerAds") == 0) {
+		if (PlayerPrefs.GetInt ("removeAds") == 0) {
 			AdsManager.Instance.ShowStartApp();
 		}
 		Application.LoadLevel (1);

@@ -34,14 +34,14 @@ public class MoodyControlsFPS : MonoBehaviour
     }
 
     /// <summary>
-    /// Static flags outlive a scene reload, so they are cleared whenever the scene starts. isZoomed
-    /// is not reset here.
+    /// Static flags outlive a scene reload, so they are cleared whenever the scene starts.
     /// </summary>
     private void Start()
     {
         isloose = false;
         iswon = false;
         isPauseFPS = false;
+        isZoomed = false;
     }
     private void Update()
     {
@@ -133,11 +133,13 @@ public class MoodyControlsFPS : MonoBehaviour
             Screen.width * 1.2f, Screen.height * 1.1f), btnRestart, guiSkin.customStyles[1]))
             {
                 // Reloading the scene runs Start again, which clears the static flags.
+                Time.timeScale = 1;
                 Application.LoadLevel(Application.loadedLevel);
             }
             if (GUI.Button(new Rect(Screen.width * 0.65f, Screen.height * 0.6f,
             Screen.width * 1.2f, Screen.height * 1.1f), btnMain, guiSkin.customStyles[1]))
             {
+                Time.timeScale = 1;
                 Application.LoadLevel(0);
             }
 

@@ -47,6 +47,7 @@ public class MoodyControlsTPS : MonoBehaviour
         timertext.text = timeinsecond.ToString();
         showAdOnceHZ = false;
         isPauseTPS = false;
+        ispaused = false;
         isJump = false;
         isCrouch = false;
     }
@@ -200,13 +201,11 @@ public class MoodyControlsTPS : MonoBehaviour
     public void HomePressed()
     {
         Time.timeScale = 1;
-        ispaused = false;
         Application.LoadLevel(0);
     }
     public void RestartPressed()
     {
         Time.timeScale = 1;
-        ispaused = false;
         Application.LoadLevel(Application.loadedLevel);
     }
     /// <summary>

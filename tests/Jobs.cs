@@ -185,10 +185,14 @@ public class Jobs
 		Then("tap btnResume");
 		Assert.True(!MoodyControlsFPS.isPauseFPS && Time.timeScale == 1);
 		MoodyControlsFPS.isPauseFPS = true;
+		Time.timeScale = 0;
 		Assert.Contains("scene 3", Then("tap btnRestart"));
+		Assert.Equal(1, Time.timeScale);
 		Then("press CamViewChange");
 		MoodyControlsFPS.isPauseFPS = true;
+		Time.timeScale = 0;
 		Assert.Contains("scene 0", Then("tap btnMain"));
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]

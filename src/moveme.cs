@@ -9,22 +9,22 @@ public class moveme : MonoBehaviour {
 	public Transform cube2;
 	public Transform swimer;
 	bool ispause;
-	bool check1;
-	bool check2;
+	bool headingToCube2;
+	bool headingToCube1;
 	public GameObject blood;
 	private ParticleSystem particlesystems;
 	/// <summary>
 	/// Counts bullet hits. At 0 it patrols, at 1 it chases the player, and at 2 it dies.
 	/// </summary>
-	int i;
+	int hits;
 
 	// Use this for initialization
 	void Start () {
 		ispause = false;
 		isloose = false;
 		particlesystems = blood.GetComponent<ParticleSystem>();
-		check1 = false;
-		check2 = true;
+		headingToCube2 = false;
+		headingToCube1 = true;
 	
 	}
 	
@@ -34,15 +34,15 @@ public class moveme : MonoBehaviour {
 		print (Vector3.Distance (swimer.transform.position, this.transform.position));
 		// After one hit, this fires every frame while within 4 units. Each blood copy is destroyed
 		// after 2 seconds.
-		if(Vector3.Distance(swimer.transform.position,this.transform.position)<4 && i>=1){
+		if(Vector3.Distance(swimer.transform.position,this.transform.position)<4 && hits>=1){
 
 			isloose=true;
 			GameObject inst = (GameObject)Instantiate (blood, swimer.transform.position, swimer.transform.rotation);
 			Destroy(inst, 2f);
 		}
-		if (i == 1) {
-			check1 = false;
-			check2 = false;
+		if (hits == 1) {
+			headingToCube2 = false;
+			headingToCube1 = false;
 			if(!ispause){			
 				this.transform.position = Vector3.MoveTowards (this.transform.position, swimer.position, 1 * Time.deltaTime);
 				this.transform.LookAt (swimer);
@@ -53,16 +53,16 @@ public class moveme : MonoBehaviour {
 		// AREASCRIPT.checkme is shared. The first enemy to read it clears it and resets its own
 		// hits to 0.
 		if (AREASCRIPT.checkme) {
-			check1 = true;
+			headingToCube2 = true;
 			AREASCRIPT.checkme = false;
-			i = 0;
+			hits = 0;
 		}
 		if (!ispause) {
-			if (check1) {
+			if (headingToCube2) {
 				this.transform.position = Vector3.MoveTowards (this.transform.position, cube2.position, 1 * Time.deltaTime);
 				this.transform.LookAt (cube2);
 				this.transform.Rotate (0, 90, 0);
-			} else if (check2) {
+			} else if (headingToCube1) {
 				this.transform.position = Vector3.MoveTowards (this.transform.position, cube1.position, 1 * Time.deltaTime);
 				this.transform.LookAt (cube1);
 				this.transform.Rotate (0, 90, 0);
@@ -78,13 +78,13 @@ public class moveme : MonoBehaviour {
 	}
 	void OnTriggerEnter(Collider cl){
 		if (cl.gameObject.tag == "Bullet") {
-			i = i+1;
-			print ("it hits me yaar  koi nai mrda"+i+"  dafa");
-			if(i==1){
-				check1 = false;
-				check2 =false;
+			hits = hits+1;
+			print ("it hits me yaar  koi nai mrda"+hits+"  dafa");
+			if(hits==1){
+				headingToCube2 = false;
+				headingToCube1 =false;
 			}
-			if(i>=2){
+			if(hits>=2){
 
 				GameObject inst = (GameObject)Instantiate (blood, this.transform.position, this.transform.rotation);
 			
@@ -98,12 +98,12 @@ public class moveme : MonoBehaviour {
 		}
 		// Reaching cube1 heads it toward cube2, and reaching cube2 heads it back.
 		if (cl.gameObject.tag == "cube1") {
-			check1 = true;
-			check2 = false;
+			headingToCube2 = true;
+			headingToCube1 = false;
 		} else if (cl.gameObject.tag == "cube2") {
 			
-			check2 = true;
-			check1 = false;
+			headingToCube1 = true;
+			headingToCube2 = false;
 		}
 		if (cl.gameObject.tag == "cube3") {
 			

@@ -35,14 +35,14 @@ public class MoodyControlsTPS : MonoBehaviour
     /// Update re-checks win and loss every frame, so this flag limits the end-of-level ad to one
     /// per scene.
     /// </summary>
-    bool adkey = true;
+    bool endAdPending = true;
     private void Start()
     {
         hideme = false;
         // The score lives in PlayerPrefs, so it must be zeroed at every level start or the
         // previous level's catches carry over.
         PlayerPrefs.SetInt("TotalScore", 0);
-        adkey = true;
+        endAdPending = true;
         PlayerPrefs.SetInt("TotalScore", 0);
         timertext.text = timeinsecond.ToString();
         showAdOnceHZ = false;
@@ -73,7 +73,7 @@ public class MoodyControlsTPS : MonoBehaviour
             sniper.SetActive(false);
             loosepanel.SetActive(true);
             MoodyControlsFPS.isloose = true;
-            if (adkey == true)
+            if (endAdPending == true)
             {
                 if (PlayerPrefs.GetInt("removeAds") == 0)
                 {
@@ -81,7 +81,7 @@ public class MoodyControlsTPS : MonoBehaviour
 
                 }
 
-                adkey = false;
+                endAdPending = false;
             }
             gamePanel.SetActive(false);
             joyStickControl.GetComponent<UnityEngine.UI.Image>().enabled = false;
@@ -130,7 +130,7 @@ public class MoodyControlsTPS : MonoBehaviour
                 PlayerPrefs.SetInt("locker", 10);
             }
 
-            if (adkey == true)
+            if (endAdPending == true)
             {
                 if (PlayerPrefs.GetInt("removeAds") == 0)
                 {
@@ -138,7 +138,7 @@ public class MoodyControlsTPS : MonoBehaviour
 
                 }
 
-                adkey = false;
+                endAdPending = false;
             }
             gamePanel.SetActive(false);
             joyStickControl.GetComponent<UnityEngine.UI.Image>().enabled = false;

@@ -43,7 +43,6 @@ public class MoodyControlsTPS : MonoBehaviour
         // previous level's catches carry over.
         PlayerPrefs.SetInt("TotalScore", 0);
         endAdPending = true;
-        PlayerPrefs.SetInt("TotalScore", 0);
         timertext.text = timeinsecond.ToString();
         showAdOnceHZ = false;
         isPauseTPS = false;
@@ -173,7 +172,7 @@ public class MoodyControlsTPS : MonoBehaviour
         }
         else
         {
-            depthText.text = 0.ToString() + " ft.";
+            depthText.text = "0 ft.";
         }
 
     }
@@ -255,7 +254,7 @@ public class MoodyControlsTPS : MonoBehaviour
 
             GUI.Label(new Rect(Screen.width * 0.515f, Screen.height * 0.165f,
           Screen.width * 0.1f, Screen.height * 0.05f)
-          , string.Empty + PlayerPrefs.GetInt("TotalScore"), guiSkin.customStyles[1]);
+          , PlayerPrefs.GetInt("TotalScore").ToString(), guiSkin.customStyles[1]);
 
         }
 

@@ -6,10 +6,6 @@ public class LevelLoader : MonoBehaviour
 {
 	public Image LoadingBar;
 
-	public LevelLoader()
-	{
-	}
-
 	public void LoadLevel()
 	{
 	}
@@ -21,7 +17,7 @@ public class LevelLoader : MonoBehaviour
 		{
 			AdsManager.Instance.ShowInterstitial();
 		}
-		base.StartCoroutine(this.LevelCoroutine());
+		StartCoroutine(LevelCoroutine());
 	}
 
 	private IEnumerator LevelCoroutine()
@@ -29,7 +25,7 @@ public class LevelLoader : MonoBehaviour
 		float step = 0f;
 		while (step <= 10f)
 		{
-			this.LoadingBar.fillAmount = step / 10f;
+			LoadingBar.fillAmount = step / 10f;
 			// The only yield: the bar holds at 0.4 for one second, and all other steps finish
 			// within a frame.
 			if (step == 4f)

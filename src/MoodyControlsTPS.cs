@@ -87,7 +87,7 @@ public class MoodyControlsTPS : MonoBehaviour
         }
         // This stays true every frame once the target is reached, so the writes below repeat each
         // frame.
-        if (PlayerPrefs.GetInt("TotalScore") >= gamecontroller.enenmy_total)
+        if (PlayerPrefs.GetInt("TotalScore") >= gamecontroller.enemy_total)
         {
 
             // The unlock value is the scene index minus one (scene 3 writes 2, scene 11 writes

@@ -6,7 +6,7 @@ public class gamecontroller : MonoBehaviour {
 	public int enmeiestotal;
 
 	public static int number_ofbullets;
-	public static int enenmy_total;
+	public static int enemy_total;
 	public static int timer_total;
 
 	// Use this for initialization
@@ -16,7 +16,7 @@ public class gamecontroller : MonoBehaviour {
 	
 		timer_total = timer;
 
-		enenmy_total = enmeiestotal;
+		enemy_total = enmeiestotal;
 	}
 	
 	// Update is called once per frame

@@ -99,7 +99,7 @@ public class Jobs
 		PlayerPrefs.SetInt("TotalScore", 5);
 		var printed = Play(4, "look");
 		Assert.Equal(0, PlayerPrefs.GetInt("TotalScore"));
-		Assert.Equal((6, 20, 2), (gamecontroller.number_ofbullets, gamecontroller.timer_total, gamecontroller.enenmy_total));
+		Assert.Equal((6, 20, 2), (gamecontroller.number_ofbullets, gamecontroller.timer_total, gamecontroller.enemy_total));
 		Assert.Contains("text timer: 20\n", printed);
 		Assert.Contains("image joystick: 1 off", printed);
 		Assert.Equal("ad ShowStartApp\n", Then("press nextimage"));

@@ -6,13 +6,13 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Plays each job of shared/jobs.md through the scenes and commands of play/, then the rules they rest on.</summary>
-public class Jobs
+/// <summary>Plays each scene's buttons and the game's rules through the scenes and commands of play/.</summary>
+public class GameTests
 {
 	readonly StringWriter output = new StringWriter();
 
 	/// <summary>A fresh start of the game: no saved keys, time running, every static of the scripts at its default.</summary>
-	public Jobs()
+	public GameTests()
 	{
 		Console.SetOut(output);
 		Console.SetError(TextWriter.Null);
